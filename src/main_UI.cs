@@ -187,8 +187,7 @@ public class main_UI : MonoBehaviour
         exit_panel.SetActive(false);
     }
     /// <summary>
-    /// The map panel is for mode 1 and the story panel for every other mode. set_btn runs before
-    /// SelectMode is saved, so the buttons reflect the previous mode.
+    /// The map panel is for mode 1 and the story panel for every other mode.
     /// </summary>
     public void mode_select(int mode_val)
     {
@@ -202,8 +201,8 @@ public class main_UI : MonoBehaviour
         }
         level_selection.SetActive(true);
         mode_selection_pannel.SetActive(false);
-        GameObject.Find("GameObject").GetComponent<level_selection>().set_btn();
         PlayerPrefs.SetInt("SelectMode", mode_val);
+        GameObject.Find("GameObject").GetComponent<level_selection>().set_btn();
     }
     public void back_from_modeSelection()
     {

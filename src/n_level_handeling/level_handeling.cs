@@ -45,9 +45,7 @@ namespace n_level_handeling
 
            
 
-            // Loops over M1_game_level's length while indexing modes, so it relies on both arrays
-            // having matching sizes.
-            for (int i=0;i<M1_game_level.Length;i++)
+            for (int i=0;i<modes.Length;i++)
             {
                 modes[i].SetActive(false);
             }
