@@ -18,20 +18,26 @@ public static class console_start
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
-            act(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-            settle();
+            if (act(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)))
+            {
+                settle();
+            }
+            else
+            {
+                screen();
+            }
         }
     }
 
     /// <summary>
     /// A press (script.method and its int argument), wait SECONDS, stay STEPS in the bomb's trigger,
-    /// or leave it.
+    /// or leave it; false when the line names none of them and nothing is done.
     /// </summary>
-    public static void act(string[] words)
+    public static bool act(string[] words)
     {
         if (words.Length == 0)
         {
-            return;
+            return false;
         }
         float number;
         float.TryParse(words.ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out number);
@@ -39,7 +45,7 @@ public static class console_start
         if (words[0] == "wait")
         {
             Engine.Run(number);
-            return;
+            return true;
         }
         if ((words[0] == "stay" || words[0] == "leave") && bomb != null)
         {
@@ -53,16 +59,17 @@ public static class console_start
                 bomb.SendMessage("OnTriggerStay", player);
                 Engine.Frame();
             }
-            return;
+            return true;
         }
         string[] name = words[0].Split('.');
         Component script = Engine.objects.SelectMany(o => o.components).FirstOrDefault(c => c.GetType().Name == name[0]);
         if (name.Length != 2 || script == null || script.GetType().GetMethod(name[1], System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly) == null)
         {
             Console.WriteLine("No " + words[0] + " in " + Engine.scene + ": nothing done.");
-            return;
+            return false;
         }
         Engine.Send(script, name[1], (int)number);
+        return true;
     }
 
     /// <summary>
@@ -74,6 +81,11 @@ public static class console_start
         while (Engine.Frame())
         {
         }
+        screen();
+    }
+
+    static void screen()
+    {
         Console.WriteLine("[" + Engine.scene + "] " + string.Join(", ", Engine.objects.Where(o => o.activeSelf).Select(o => o.name + string.Concat(o.components.Select(state)))));
     }
 
