@@ -67,11 +67,22 @@ public class game_tests
         return find(name).GetComponent<Button>().interactable;
     }
 
-    static void play(int mode, int level)
+    static void select(int mode, int level, string scene)
     {
         PlayerPrefs.SetInt("SelectMode", mode);
         PlayerPrefs.SetInt("SelectLevel", level);
-        open("Game");
+        open(scene);
+    }
+
+    static void play(int mode, int level)
+    {
+        select(mode, level, "Game");
+    }
+
+    static void finish(int mode, int level, bool won)
+    {
+        level_handeling.is_complete = won;
+        select(mode, level, "level_end");
     }
 
     [Fact]
@@ -244,10 +255,7 @@ public class game_tests
     [Fact]
     public void result_screen_shows_the_win_records_it_and_leads_on()
     {
-        PlayerPrefs.SetInt("SelectMode", 1);
-        PlayerPrefs.SetInt("SelectLevel", 1);
-        level_handeling.is_complete = true;
-        open("level_end");
+        finish(1, 1, true);
         Assert.True(on("level_complete") && !on("level_fail"));
         Assert.Equal(1, PlayerPrefs.GetInt("HighestLevelM1"));
         Assert.Contains("Chartboost: show interstitial", console.ToString());
@@ -263,14 +271,6 @@ public class game_tests
         get<level_end>().menu();
         settle();
         Assert.True(on("loading_panel") && !on("level_selection"));
-    }
-
-    static void finish(int mode, int level, bool won)
-    {
-        PlayerPrefs.SetInt("SelectMode", mode);
-        PlayerPrefs.SetInt("SelectLevel", level);
-        level_handeling.is_complete = won;
-        open("level_end");
     }
 
     [Fact]
