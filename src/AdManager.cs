@@ -104,17 +104,17 @@ public class AdManager : MonoBehaviour
             case ShowResult.Finished:
                 if (chae_val == 0)
                 {
-                    // This stores a gun key while updating character slot 2, so the stored unlock
-                    // and the visible slot differ.
                     PlayerPrefs.SetInt("UnlockGun1", 1);
+                    PlayerPrefs.SetInt("UnlockChar3", 1);
                     char_[2].GetComponent<Image>().raycastTarget = true;
-                    char_img[2].SetActive(true);
+                    char_img[2].SetActive(false);
                 }
                 else if (chae_val == 1)
                 {
                     char_[3].GetComponent<Image>().raycastTarget = true;
-                    char_img[3].SetActive(true);
+                    char_img[3].SetActive(false);
                     PlayerPrefs.SetInt("UnlockGun2", 1);
+                    PlayerPrefs.SetInt("UnlockChar4", 1);
                 }
                 break;
             case ShowResult.Skipped:               

@@ -34,12 +34,10 @@ public class diffuse_bomb : MonoBehaviour
                     counter++;
                     GameObject.Find("img_fill").GetComponent<Image>().fillAmount = counter / 500;
                 }
-                else
+                else if (!n_level_handeling.level_handeling.is_complete)
                 {
                     GameObject.Find("img_fill").GetComponent<Image>().enabled = false;
                     n_level_handeling.level_handeling.is_complete = true;
-                    // The else branch runs on every later physics step while the player stays
-                    // inside, so Invoke can be queued more than once.
                     Invoke("LoadNextScene", 2f);
                 }
             }
@@ -47,12 +45,15 @@ public class diffuse_bomb : MonoBehaviour
 
     }
     /// <summary>
-    /// Leaving the trigger resets progress, so the hold must be unbroken.
+    /// The player leaving the trigger resets progress, so the hold must be unbroken.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
-        counter = 0;
-        GameObject.Find("img_fill").GetComponent<Image>().fillAmount = counter / 500;
+        if (other.tag == "Player")
+        {
+            counter = 0;
+            GameObject.Find("img_fill").GetComponent<Image>().fillAmount = counter / 500;
+        }
     }
     void LoadNextScene()
     {

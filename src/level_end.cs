@@ -53,6 +53,11 @@ public class level_end : MonoBehaviour
     {
 
     }
+
+    void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
     /// <summary>
     /// isFromNext makes main_UI open level selection directly and refresh its buttons.
     /// </summary>

@@ -120,6 +120,12 @@ public class main_UI : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+        interstitial.Destroy();
+    }
+
     /// <summary>
     /// Prefers the AdMob interstitial here, the opposite order from level_end.
     /// </summary>

@@ -46,9 +46,9 @@ public class pathFollower2 : MonoBehaviour
 
         if (n_level_handeling.level_handeling.is_complete == true)
         {
-            // speed is static and shared by all followers, but this class never applies it to the
-            // agent.
+            // speed is static and shared by all followers; the agent takes it here.
             speed = 0;
+            navMesh.speed = speed;
         }
     }
 }

@@ -34,12 +34,23 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
+        /// <summary>
+        /// The banners made and not yet destroyed.
+        /// </summary>
+        public static int live;
+
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
+            live++;
         }
 
         public void LoadAd(AdRequest request)
         {
+        }
+
+        public void Destroy()
+        {
+            live--;
         }
     }
 
@@ -65,6 +76,10 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Console.WriteLine("AdMob: show interstitial " + adUnitId);
+        }
+
+        public void Destroy()
+        {
         }
     }
 }

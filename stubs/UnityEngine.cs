@@ -274,11 +274,15 @@ namespace UnityEngine
         static List<KeyValuePair<long, Action>> later = new List<KeyValuePair<long, Action>>();
 
         /// <summary>
-        /// Drops the current objects with their pending coroutines and invokes, and has build make
-        /// the scene of that name.
+        /// Destroys the current objects, dropping their pending coroutines and invokes, and has build
+        /// make the scene of that name.
         /// </summary>
         public static void Load(string name)
         {
+            foreach (Component component in objects.SelectMany(o => o.components).ToList())
+            {
+                Send(component, "OnDestroy");
+            }
             objects.Clear();
             later.Clear();
             next = null;

@@ -118,6 +118,7 @@ public class game_tests
         open("main_menu");
         Assert.Equal(1, find("bg_music").GetComponent<AudioSource>().volume);
         Assert.True(on("sound_on") && !on("soundOff"));
+        Assert.Equal(1, BannerView.live);
     }
 
     [Fact]
@@ -213,7 +214,7 @@ public class game_tests
     }
 
     [Fact]
-    public void soldiers_walk_their_points_in_a_loop_and_the_first_stops_on_completion()
+    public void soldiers_walk_their_points_in_a_loop_and_stop_on_completion()
     {
         play(1, 1);
         pathFollower walker = get<pathFollower>();
@@ -223,8 +224,10 @@ public class game_tests
         level_handeling.is_complete = true;
         Engine.Frame();
         Vector3 stopped = walker.transform.position;
+        Vector3 stopped2 = walker2.transform.position;
         Engine.Run(1);
         Assert.Equal(0, (walker.transform.position - stopped).magnitude);
+        Assert.Equal(0, (walker2.transform.position - stopped2).magnitude);
     }
 
     [Fact]
@@ -340,7 +343,7 @@ public class game_tests
     }
 
     [Fact]
-    public void character_panel_shows_locks_and_only_a_finished_video_unlocks_a_gun()
+    public void character_panel_shows_locks_and_only_a_finished_video_unlocks_a_gun_and_character()
     {
         PlayerPrefs.SetInt("UnlockChar1", 1);
         open("main_menu");
@@ -361,6 +364,11 @@ public class game_tests
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockGun2"));
         ads.ShowAd(0);
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockGun1"));
+        Assert.True(find("char3").GetComponent<Image>().raycastTarget && !on("char_img3"));
+        find("GunSelection").SetActive(false);
+        find("GunSelection").SetActive(true);
+        Assert.True(find("char3").GetComponent<Image>().raycastTarget && !on("char_img3"));
+        Assert.True(find("char4").GetComponent<Image>().raycastTarget && !on("char_img4"));
     }
 
     [Fact]
