@@ -18,12 +18,12 @@ public class AdManager : MonoBehaviour
 
     private string zone = "rewardedVideo";
   
-    private int chae_val;
+    private int char_val;
 
     void Awake()
     {       
         zone = "rewardedVideo";
-        chae_val = 0;
+        char_val = 0;
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public class AdManager : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        chae_val = 0;
+        char_val = 0;
         // A missing key reads as 0, so a character stays locked until something stores 1; any
         // other stored value leaves its state untouched.
         if (PlayerPrefs.GetInt("UnlockChar1") == 0)
@@ -88,8 +88,8 @@ public class AdManager : MonoBehaviour
     /// </summary>
     public void ShowAd(int val)
     {
-        chae_val = val;
-        // The result arrives later through AdCallbackhandler, so chae_val must still hold this
+        char_val = val;
+        // The result arrives later through AdCallbackhandler, so char_val must still hold this
         // call's value when it fires.
         var options = new ShowOptions { resultCallback = AdCallbackhandler };
         Advertisement.Show(zone, options);
@@ -102,14 +102,14 @@ public class AdManager : MonoBehaviour
             // Only a watched-to-the-end video grants a reward; Skipped and Failed leave
             // PlayerPrefs unchanged.
             case ShowResult.Finished:
-                if (chae_val == 0)
+                if (char_val == 0)
                 {
                     PlayerPrefs.SetInt("UnlockGun1", 1);
                     PlayerPrefs.SetInt("UnlockChar3", 1);
                     char_[2].GetComponent<Image>().raycastTarget = true;
                     char_img[2].SetActive(false);
                 }
-                else if (chae_val == 1)
+                else if (char_val == 1)
                 {
                     char_[3].GetComponent<Image>().raycastTarget = true;
                     char_img[3].SetActive(false);
